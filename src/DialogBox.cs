@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class DialogBox : MonoBehaviour {
+	public GameObject Dilogbox;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnTriggerEnter(Collider B)
+	{
+		if (B.gameObject.tag == "Player")
+		{
+			dilog();
+		}
+	}
+	public void dilog()
+	{
+		Dilogbox.SetActive(true);
+		// The dialog object is destroyed after five seconds, so a second trigger entry will fail
+		// once it is gone.
+		Destroy(Dilogbox, 5.0f);
+	}
+}
