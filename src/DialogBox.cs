@@ -13,7 +13,7 @@ public class DialogBox : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider B)
 	{
-		if (B.gameObject.tag == "Player")
+		if (B.gameObject.tag == "Player" && Dilogbox)
 		{
 			dilog();
 		}
@@ -21,8 +21,7 @@ public class DialogBox : MonoBehaviour {
 	public void dilog()
 	{
 		Dilogbox.SetActive(true);
-		// The dialog object is destroyed after five seconds, so a second trigger entry will fail
-		// once it is gone.
+		// The dialog object is destroyed after five seconds; a later entry finds it gone.
 		Destroy(Dilogbox, 5.0f);
 	}
 }

@@ -44,9 +44,8 @@ public class LevelSelection : MonoBehaviour
 	{
 		if (fillon)
 		{
-			// The fill grows by 0.003 per frame, so how fast it fills depends on frame rate rather
-			// than on the five-second load delay.
-			fillimage.GetComponent<Image>().fillAmount += 0.003f;
+			// The fill grows with game time, so it is full when the five-second load fires.
+			fillimage.GetComponent<Image>().fillAmount += Time.deltaTime / 5f;
 		}
 		if (Input.GetKey(KeyCode.Escape))
 		{

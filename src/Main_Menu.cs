@@ -14,11 +14,9 @@ public class Main_Menu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			
-			// Holding Escape runs this every frame, so an ad is requested repeatedly until the key
-			// is released.
 			AdsManager.Instance.ShowUnityAddAndAdmob();
 			Quit.SetActive(true);
 				

@@ -89,8 +89,8 @@ public class levelsManager : MonoBehaviour
 		{
 			enemycount.text = CharacterDamage.enemiyleft + "/5";
 		}
-		// Once the timer reaches zero, failed runs every frame and requests an ad each time.
-		if (starttime <= 0)
+		// Once the timer reaches zero the level fails once: failed sets cmp.
+		if (starttime <= 0 && !cmp)
 		{
 			failed();
 
@@ -110,16 +110,19 @@ public class levelsManager : MonoBehaviour
 			timertext.text = minutes + ":" + seconds;
 		}
 		// Escape is ignored after completion so the pause menu cannot cover the completion screen.
-		if (Input.GetKey(KeyCode.Escape)&& !cmp)
+		if (Input.GetKeyDown(KeyCode.Escape)&& !cmp)
 			paus();
 	}
 	public void BckToMenu()
 	{
+		Time.timeScale = 1;
+		AudioListener.volume = 1;
 		Application.LoadLevel(0);
 	}
 	public void Complete()
 	{
 		AdsManager.Instance.ShowUnityAddAndAdmob();
+		cmp = true;
 		Time.timeScale = 0;
 		AudioListener.volume = 0;
 		Cf2.SetActive(false);
@@ -143,6 +146,7 @@ public class levelsManager : MonoBehaviour
 	public void failed()
 	{
 		AdsManager.Instance.ShowUnityAddAndAdmob();
+		cmp = true;
 		Time.timeScale = 0;
 		AudioListener.volume = 0;
 		Cf2.SetActive(false);
@@ -169,12 +173,13 @@ public class levelsManager : MonoBehaviour
 	public void Restart()
 	{
 		AudioListener.volume = 1;
-		// Reloading the scene does not reset timeScale, so it stays 0 if Restart is pressed from a
-		// frozen screen.
+		Time.timeScale = 1;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	public void next()
 	{
+		Time.timeScale = 1;
+		AudioListener.volume = 1;
 		Application.LoadLevel(0);
 	}
 }

@@ -18,7 +18,7 @@ public class playerAwake : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		
+		mover();
 	}
 	
 	// Update is called once per frame
