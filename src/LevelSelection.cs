@@ -14,24 +14,24 @@ public class LevelSelection : MonoBehaviour
 	void Start()
 	{
 		fillon = false;
-		// "levels" holds the highest unlocked level, so value n hides the lock overlays for levels
+		// "unlocked" holds the highest unlocked level, so value n hides the lock overlays for levels
 		// 2 through n. Any value outside 2..5, including the default 0, leaves all locks showing.
-		if (PlayerPrefs.GetInt("levels") == 2)
+		if (PlayerPrefs.GetInt("unlocked") == 2)
 		{
 			Unlock2.SetActive(false);
 		}
-		if (PlayerPrefs.GetInt("levels") == 3)
+		if (PlayerPrefs.GetInt("unlocked") == 3)
 		{
 			Unlock2.SetActive(false);
 			Unlock3.SetActive(false);
 		}
-		if (PlayerPrefs.GetInt("levels") == 4)
+		if (PlayerPrefs.GetInt("unlocked") == 4)
 		{
 			Unlock2.SetActive(false);
 			Unlock3.SetActive(false);
 			Unlock4.SetActive(false);
 		}
-		if (PlayerPrefs.GetInt("levels") == 5)
+		if (PlayerPrefs.GetInt("unlocked") == 5)
 		{
 			Unlock2.SetActive(false);
 			Unlock3.SetActive(false);
@@ -56,8 +56,8 @@ public class LevelSelection : MonoBehaviour
 	{
 		fillon = true;
 		Invoke("load", 5f);
-		// Selecting a level overwrites "levels" with that level's number, and the gameplay scene
-		// reads it to choose which level to build.
+		// Selecting a level saves its number in "levels", and the gameplay scene reads it to choose
+		// which level to build; the unlock progress in "unlocked" stays.
 		PlayerPrefs.SetInt("levels", 1);
 		AdsManager.Instance.ShowInterstitial();
 		loading.SetActive(true);

@@ -129,17 +129,17 @@ public class levelsManager : MonoBehaviour
 		FpsPlayer.SetActive(false);
 		levelComplete.SetActive(true);
 
-		// Level 5 is the last, so the saved level is not raised past 5 and a continuation screen
-		// appears instead.
+		// Level 5 is the last, so nothing is unlocked past 5 and a continuation screen appears
+		// instead.
 		if (PlayerPrefs.GetInt("levels") == 5)
 		{
 			ToBecontinue.SetActive(true);
 		}
 		else
 		{
-			// This raises the saved level by one, which unlocks the next level in the selection
-			// menu.
-			PlayerPrefs.SetInt("levels", (PlayerPrefs.GetInt("levels"))+ 1);
+			// This unlocks the level after this one in the selection menu, and keeps any later
+			// level already unlocked.
+			PlayerPrefs.SetInt("unlocked", Mathf.Max(PlayerPrefs.GetInt("unlocked"), PlayerPrefs.GetInt("levels") + 1));
 			CharacterDamage.componhit = true;
 		}
 	}

@@ -85,6 +85,8 @@ namespace UnityEngine
 
 	public static class Time { public static float timeScale = 1, deltaTime; }
 
+	public static class Mathf { public static int Max(int a, int b) => Math.Max(a, b); }
+
 	public enum KeyCode { Escape }
 
 	public static class Input

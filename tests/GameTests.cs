@@ -15,6 +15,7 @@ public class GameTests
 	static void Open(int scene, int level = 1)
 	{
 		PlayerPrefs.SetInt("levels", level);
+		PlayerPrefs.SetInt("unlocked", level);
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
 		Program.Open(scene);
@@ -102,7 +103,8 @@ public class GameTests
 		Assert.Equal(0.8, Engine.Find("fillimage").GetComponent<Image>().fillAmount, 0.01);
 		Do("wait 1");
 		Assert.Equal(2, Application.loadedLevel);
-		Open(1);
+		Program.Open(1);
+		Assert.True(!Shown("Unlock3") && Shown("Unlock4"));
 		Do("key Escape");
 		Assert.Equal(0, Application.loadedLevel);
 	}
@@ -148,9 +150,12 @@ public class GameTests
 		Assert.Equal(1, Count("ad: unity and admob"));
 		Assert.True(Time.timeScale == 0 && AudioListener.volume == 0);
 		Assert.True(Shown("levelComplete") && !Shown("Cf2") && !Shown("FpsPlayer") && !Shown("ToBecontinue"));
-		Assert.Equal(3, PlayerPrefs.GetInt("levels"));
+		Assert.True(PlayerPrefs.GetInt("levels") == 2 && PlayerPrefs.GetInt("unlocked") == 3);
 		Do("key Escape");
 		Assert.False(Shown("levelpaus"));
+		PlayerPrefs.SetInt("unlocked", 5);
+		Do("click levelsManager.Restart", "shoot enemy1 100", "shoot enemy2 100", "shoot enemy3 100");
+		Assert.True(Shown("levelComplete") && PlayerPrefs.GetInt("unlocked") == 5);
 	}
 
 	[Fact]
@@ -160,7 +165,7 @@ public class GameTests
 		for (int i = 1; i <= 5; i++)
 			Do("shoot enemy" + i + " 100");
 		Assert.True(Shown("levelComplete") && Shown("ToBecontinue"));
-		Assert.Equal(5, PlayerPrefs.GetInt("levels"));
+		Assert.Equal(5, PlayerPrefs.GetInt("unlocked"));
 	}
 
 	[Fact]
