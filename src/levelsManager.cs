@@ -97,7 +97,7 @@ public class levelsManager : MonoBehaviour
 		}
 		// For example 125 seconds gives minutes 2 and seconds 5, which the zero pad shows as
 		// "2:05".
-		float n = (float)starttime;
+		float n = starttime;
 		string minutes = ((int)n / 60).ToString();
 		string seconds = (n % 60).ToString("0");
 
