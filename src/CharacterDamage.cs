@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CharacterDamage : MonoBehaviour {
-	public static int enemiyleft;
+	public static int enemiesLeft;
 	// Set by levelsManager.Complete; nothing reads it.
 	public static bool componhit;
 	public float hitPoints = 100;
@@ -15,8 +15,8 @@ public class CharacterDamage : MonoBehaviour {
 		if (hitPoints <= 0)
 		{
 			gameObject.SetActive(false);
-			enemiyleft--;
-			if (enemiyleft == 0)
+			enemiesLeft--;
+			if (enemiesLeft == 0)
 				FindObjectOfType<levelsManager>().Complete();
 		}
 	}

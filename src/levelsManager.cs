@@ -28,33 +28,33 @@ public class levelsManager : MonoBehaviour
 			AudioListener.volume = 1;
 			level1.SetActive(true);
 			starttime = 120;
-			CharacterDamage.enemiyleft = 1;
+			CharacterDamage.enemiesLeft = 1;
 		}
 		if (PlayerPrefs.GetInt("levels") == 2)
 		{
 			starttime = 150;
-			CharacterDamage.enemiyleft = 3;
+			CharacterDamage.enemiesLeft = 3;
 			AudioListener.volume = 1;
 			level2.SetActive(true);
 		}
 		if (PlayerPrefs.GetInt("levels") == 3)
 		{
 			starttime = 210;
-			CharacterDamage.enemiyleft = 4;
+			CharacterDamage.enemiesLeft = 4;
 			AudioListener.volume = 1;
 			level3.SetActive(true);
 		}
 		if (PlayerPrefs.GetInt("levels") == 4)
 		{
 			starttime = 160;
-			CharacterDamage.enemiyleft = 4;
+			CharacterDamage.enemiesLeft = 4;
 			AudioListener.volume = 1;
 			level4.SetActive(true);
 		}
 		if (PlayerPrefs.GetInt("levels") == 5)
 		{
 			starttime = 180;
-			CharacterDamage.enemiyleft = 5;
+			CharacterDamage.enemiesLeft = 5;
 			AudioListener.volume = 1;
 			level5.SetActive(true);
 		}
@@ -71,23 +71,23 @@ public class levelsManager : MonoBehaviour
 		// The denominator here must match the enemy total set in Start for the same level.
 		if (PlayerPrefs.GetInt("levels") == 1)
 		{
-			enemycount.text = CharacterDamage.enemiyleft + "/1";
+			enemycount.text = CharacterDamage.enemiesLeft + "/1";
 		}
 		if (PlayerPrefs.GetInt("levels") == 2)
 		{
-			enemycount.text = CharacterDamage.enemiyleft + "/3";
+			enemycount.text = CharacterDamage.enemiesLeft + "/3";
 		}
 		if (PlayerPrefs.GetInt("levels") == 3)
 		{
-			enemycount.text = CharacterDamage.enemiyleft + "/4";
+			enemycount.text = CharacterDamage.enemiesLeft + "/4";
 		}
 		if (PlayerPrefs.GetInt("levels") == 4)
 		{
-			enemycount.text = CharacterDamage.enemiyleft + "/4";
+			enemycount.text = CharacterDamage.enemiesLeft + "/4";
 		}
 		if (PlayerPrefs.GetInt("levels") == 5)
 		{
-			enemycount.text = CharacterDamage.enemiyleft + "/5";
+			enemycount.text = CharacterDamage.enemiesLeft + "/5";
 		}
 		// Once the timer reaches zero the level fails once: failed sets cmp.
 		if (starttime <= 0 && !cmp)
