@@ -11,9 +11,9 @@ public class DialogBox : MonoBehaviour {
 	void Update () {
 	
 	}
-	void OnTriggerEnter(Collider B)
+	void OnTriggerEnter(Collider other)
 	{
-		if (B.gameObject.tag == "Player" && Dilogbox)
+		if (other.gameObject.tag == "Player" && Dilogbox)
 		{
 			dilog();
 		}

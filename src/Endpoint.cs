@@ -5,9 +5,9 @@ public class Endpoint : MonoBehaviour {
 	public GameObject complete;
 	public GameObject Cf2;
 	public GameObject FpsPlayer;
-	void OnTriggerEnter(Collider A)
+	void OnTriggerEnter(Collider other)
 	{
-		if(A.gameObject.tag == "Player")
+		if(other.gameObject.tag == "Player")
 		{
 			// Completion is delayed three seconds; leaving the trigger does not cancel it, and
 			// each entry schedules another call.
