@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-// Second version This script will move player gameobject in selected location
+// This script will move player gameobject in selected location
 public class playerAwake : MonoBehaviour {
 	// this one move gameObgect which vary in every scene
 	public GameObject playerr;
